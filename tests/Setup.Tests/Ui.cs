@@ -14,6 +14,9 @@ namespace Setup.Tests
     /// <summary>Drives the wizard as a user would: controls found by name, buttons pressed, dialogs answered from a timer.</summary>
     static class Ui
     {
+        public const string SaPassword = "Sa-Passw0rd";
+        public static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../.."));
+
         public static frmWizard Start(string target = null)
         {
             var form = new frmWizard();
