@@ -437,7 +437,7 @@ namespace Setup
                         {
                             Directory.CreateDirectory(txtTarget.Text);
                         }
-                        await DownloadFileWithProgress("https://pridatrosoft.example/wp-content/uploads/2026/06/debug.zip", txtTarget.Text + @"\Debug.zip", progress);
+                        await DownloadFileWithProgress("https://pridatrosoft.example/wp-content/uploads/2026/06/debug.zip", txtTarget.Text + @"/Debug.zip", progress);
                     }
                     DevExpress.XtraEditors.XtraMessageBox.Show("دانلود با موفقیت انجام شد!");
                 }
@@ -447,9 +447,9 @@ namespace Setup
                 }
                 lblCopyStatus.Text = "در حال استخراج...";
                 Application.DoEvents();
-                if (Directory.Exists(txtTarget.Text + @"\Debug"))
+                if (Directory.Exists(txtTarget.Text + @"/Debug"))
                 {
-                    Directory.Delete(txtTarget.Text + @"\Debug", true);
+                    Directory.Delete(txtTarget.Text + @"/Debug", true);
                 }
                 if (File.Exists(txtTarget.Text + "/Debug.zip"))
                 {
@@ -457,7 +457,7 @@ namespace Setup
 
                 }
                 File.Delete(txtTarget.Text + @"/Debug.zip");
-                CreateDesktopShortcut("Pridatro", txtTarget.Text + @"\Debug\PRIDATRO.exe");
+                CreateDesktopShortcut("Pridatro", txtTarget.Text + @"/Debug/PRIDATRO.exe");
                 lblCopyStatus.Text = "انتقال فایل ها با موفقیت انجام شد!";
             }
             catch (Exception ex)

@@ -1,4 +1,5 @@
 using System;
+using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -12,6 +13,45 @@ namespace Setup.Tests
     public class DatabaseTests
     {
         const string Connected = "اتصال با موفقیت برقرار شد!";
+        const string Restored = "بانک اطلاعاتی با موفقیت بازنشانی شد!";
+        const string LoginExists = "The server principal 'PridatroUser' already exists.";
+        const string PridatroUser = "Data Source=.;Initial Catalog=Pridatro;User ID=PridatroUser;Password=<db-login-password>;Pooling=false";
+
+        static SqlConnection Open(string connectionString)
+        {
+            var connection = new SqlConnection(connectionString);
+            connection.Open();
+            return connection;
+        }
+
+        static bool CanOpen(string connectionString)
+        {
+            try
+            {
+                Open(connectionString).Dispose();
+                return true;
+            }
+            catch (SqlException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>Walks the wizard onto the restore page with "existing server" "."; gives the restore's status.</summary>
+        static string Restore()
+        {
+            using (var wizard = Start())
+            {
+                Press(wizard, "btnNext");
+                Press(wizard, "btnNext");
+                Choose(wizard, 1);
+                Get<TextEdit>(wizard, "txtPassword").Text = SaPassword;
+                Press(wizard, "btnNext");
+                Press(wizard, "btnNext");
+                Assert.Equal(100, Get<ProgressBarControl>(wizard, "progressBarControl1").EditValue);
+                return Get<MemoEdit>(wizard, "lblRestoreState").Text;
+            }
+        }
 
         [Fact]
         public void Connect_reports_success_with_the_collation_warning_or_the_servers_error_and_guards_next()
@@ -62,6 +102,27 @@ namespace Setup.Tests
                 Choose(wizard, 1);
                 Press(wizard, "btnTestConnection");
                 Assert.Equal(Connected, Get<LabelControl>(wizard, "lblConnectionStatus").Text);
+            }
+        }
+
+        [Fact]
+        public void Restore_downloads_the_backup_restores_it_into_the_data_folder_and_adds_the_login()
+        {
+            string data;
+            using (var master = Open("Data Source=.;User ID=sa;Password=" + SaPassword + ";Pooling=false"))
+                data = (string)new SqlCommand("SELECT SERVERPROPERTY('InstanceDefaultDataPath')", master).ExecuteScalar();
+            var files = new[] { "Pridatro.bak", "Pridatro.mdf", "Pridatro.ldf" }.Select(name => Path.Combine(data, name)).ToArray();
+            foreach (var file in files) File.Delete(file);
+            bool fresh = !CanOpen(PridatroUser);
+
+            Assert.StartsWith(fresh ? Restored : LoginExists, Restore());
+            Assert.All(files, file => Assert.True(File.Exists(file), file));
+            Assert.True(CanOpen(PridatroUser));
+
+            using (var session = Open(PridatroUser))
+            {
+                Assert.StartsWith(LoginExists, Restore());
+                Assert.ThrowsAny<Exception>(() => new SqlCommand("SELECT name FROM sys.databases", session).ExecuteScalar());
             }
         }
     }

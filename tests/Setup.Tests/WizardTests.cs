@@ -84,34 +84,45 @@ namespace Setup.Tests
         [Fact]
         public void Cancel_asks_and_closes_only_on_yes()
         {
-            var wizard = Start();
-            Assert.Equal("آیا از لغو نصب ، اطمینان دارید؟", Answer("No", () => Press(wizard, "btnCancel")));
-            Assert.False(wizard.IsDisposed);
-            Answer("Yes", () => Press(wizard, "btnCancel"));
-            Assert.True(wizard.IsDisposed);
+            using (var wizard = Start())
+            {
+                Assert.Equal("آیا از لغو نصب ، اطمینان دارید؟", Answer("No", () => Press(wizard, "btnCancel")));
+                Assert.False(wizard.IsDisposed);
+                Answer("Yes", () => Press(wizard, "btnCancel"));
+                Assert.True(wizard.IsDisposed);
+            }
         }
 
         [Fact]
-        public void Test_server_walks_every_page_to_finish()
+        public void Test_server_walks_to_the_program_files_then_finish_closes()
         {
-            var wizard = Start(NewFolder());
-            Press(wizard, "btnNext");
-            Press(wizard, "btnNext");
-            Choose(wizard, 2);
-            Press(wizard, "btnNext");
-            Assert.Equal("SQL نصب شده است!", Get<LabelControl>(wizard, "lblSqlInstall").Text);
-            Press(wizard, "btnNext");
-            Assert.Equal(100, Get<ProgressBarControl>(wizard, "progressBarControl1").EditValue);
-            var status = Get<MemoEdit>(wizard, "lblCopyStatus");
-            Answer("OK", () =>
+            var target = NewFolder();
+            using (var wizard = Start(target))
             {
                 Press(wizard, "btnNext");
-                WaitFor(() => !status.Text.StartsWith("در حال"));
-            });
-            Press(wizard, "btnNext");
-            Assert.IsType<CompletionWizardPage>(Page(wizard));
-            Press(wizard, "btnNext");
-            Assert.True(wizard.IsDisposed);
+                Press(wizard, "btnNext");
+                Choose(wizard, 2);
+                Press(wizard, "btnNext");
+                Assert.Equal("SQL نصب شده است!", Get<LabelControl>(wizard, "lblSqlInstall").Text);
+                Press(wizard, "btnNext");
+                Assert.Equal(100, Get<ProgressBarControl>(wizard, "progressBarControl1").EditValue);
+
+                var status = Get<MemoEdit>(wizard, "lblCopyStatus");
+                Assert.Equal("دانلود با موفقیت انجام شد!", Answer("OK", () =>
+                {
+                    Press(wizard, "btnNext");
+                    WaitFor(() => !status.Text.StartsWith("در حال"));
+                }));
+                Assert.Equal(100, Get<ProgressBarControl>(wizard, "progressBarControl2").EditValue);
+                Assert.True(File.Exists(Path.Combine(target, "Debug/PRIDATRO.exe")));
+                Assert.False(File.Exists(Path.Combine(target, "Debug.zip")));
+                Assert.NotEqual("انتقال فایل ها با موفقیت انجام شد!", status.Text);
+
+                Press(wizard, "btnNext");
+                Assert.IsType<CompletionWizardPage>(Page(wizard));
+                Press(wizard, "btnNext");
+                Assert.True(wizard.IsDisposed);
+            }
         }
 
         [Fact]
