@@ -94,57 +94,48 @@ namespace Microsoft.SqlServer.Management.Smo
         public Database this[string name] => databases.TryGetValue(name, out var database) ? database : databases[name] = new Database(server, name);
     }
 
-    public enum DatabaseUserAccess { Multiple, Single, Restricted }
+    public enum DatabaseUserAccess { Multiple, Single }
 
     public class DatabaseOptions
     {
         public DatabaseUserAccess UserAccess { get; set; }
     }
 
-    public class Database
+    public abstract class NamedSmoObject
     {
-        readonly Server server;
+        protected readonly Server server;
 
-        internal Database(Server server, string name)
+        protected NamedSmoObject(Server server, string name)
         {
             this.server = server;
             Name = name;
         }
 
         public string Name { get; }
-        public DatabaseOptions DatabaseOptions { get; } = new DatabaseOptions();
-
-        public void Alter() => server.ConnectionContext.ExecuteNonQuery("ALTER DATABASE " + Quote.Name(Name) + " SET " + (DatabaseOptions.UserAccess == DatabaseUserAccess.Single ? "SINGLE_USER" : DatabaseOptions.UserAccess == DatabaseUserAccess.Restricted ? "RESTRICTED_USER" : "MULTI_USER"));
     }
 
-    public class ServerRole
+    public class Database : NamedSmoObject
     {
-        readonly Server server;
+        internal Database(Server server, string name) : base(server, name) { }
 
-        internal ServerRole(Server server, string name)
-        {
-            this.server = server;
-            Name = name;
-        }
+        public DatabaseOptions DatabaseOptions { get; } = new DatabaseOptions();
 
-        public string Name { get; }
+        public void Alter() => server.ConnectionContext.ExecuteNonQuery("ALTER DATABASE " + Quote.Name(Name) + " SET " + (DatabaseOptions.UserAccess == DatabaseUserAccess.Single ? "SINGLE_USER" : "MULTI_USER"));
+    }
+
+    public class ServerRole : NamedSmoObject
+    {
+        internal ServerRole(Server server, string name) : base(server, name) { }
 
         public void AddMember(string loginName) => server.ConnectionContext.ExecuteNonQuery("ALTER SERVER ROLE " + Quote.Name(Name) + " ADD MEMBER " + Quote.Name(loginName));
     }
 
-    public enum LoginType { WindowsUser, WindowsGroup, SqlLogin }
+    public enum LoginType { WindowsUser, SqlLogin }
 
-    public class Login
+    public class Login : NamedSmoObject
     {
-        readonly Server server;
+        public Login(Server server, string name) : base(server, name) { }
 
-        public Login(Server server, string name)
-        {
-            this.server = server;
-            Name = name;
-        }
-
-        public string Name { get; }
         public LoginType LoginType { get; set; }
         public bool PasswordPolicyEnforced { get; set; } = true;
 

@@ -344,7 +344,7 @@ namespace SqlServer
             }
             else if (match(@"SELECT name FROM sys\.databases").Success)
                 session.Table(new[] { "name" }, databases.Keys.Select(name => new[] { name }).ToList());
-            else if ((m = match(@"ALTER DATABASE NAME SET (SINGLE_USER|RESTRICTED_USER|MULTI_USER)")).Success)
+            else if ((m = match(@"ALTER DATABASE NAME SET (SINGLE_USER|MULTI_USER)")).Success)
             {
                 var database = Unquote(m.Groups[1].Value);
                 if (!databases.ContainsKey(database)) throw new Fault(5011, "User does not have permission to alter database '" + database + "', the database does not exist, or the database is not in a state that allows access checks.");
