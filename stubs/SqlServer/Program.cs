@@ -34,8 +34,11 @@ namespace SqlServer
         /// <summary>Setup: reads the configuration file, starts its named instance in the background, and waits until it answers.</summary>
         static int Install(string file, Dictionary<string, string> options)
         {
-            foreach (var line in File.ReadLines(file).Select(line => line.Split(new[] { '=' }, 2)).Where(pair => pair.Length == 2))
-                if (!options.ContainsKey(line[0].Trim().ToUpperInvariant())) options[line[0].Trim().ToUpperInvariant()] = line[1].Trim().Trim('"');
+            foreach (var pair in File.ReadLines(file).Select(line => line.Split(new[] { '=' }, 2)).Where(pair => pair.Length == 2))
+            {
+                var key = pair[0].Trim().ToUpperInvariant();
+                if (!options.ContainsKey(key)) options[key] = pair[1].Trim().Trim('"');
+            }
             if (!options.TryGetValue("IACCEPTSQLSERVERLICENSETERMS", out var accepted) || !bool.Parse(accepted))
                 return Fail("The /IAcceptSQLServerLicenseTerms command line parameter is missing or has not been set to true.");
             string instance = options["INSTANCENAME"];
@@ -293,8 +296,7 @@ namespace SqlServer
             }
             catch (Fault fault)
             {
-                session.Message(true, fault.Number, fault.Message, ServerName);
-                session.Done(2);
+                Report(session, fault);
                 session.Flush(true);
                 return false;
             }
@@ -324,9 +326,15 @@ namespace SqlServer
             }
             catch (Fault fault)
             {
-                session.Message(true, fault.Number, fault.Message, ServerName);
-                session.Done(2);
+                Report(session, fault);
             }
+        }
+
+        /// <summary>The server's error, ending the request.</summary>
+        void Report(Session session, Fault fault)
+        {
+            session.Message(true, fault.Number, fault.Message, ServerName);
+            session.Done(2);
         }
 
         static string Unquote(string text) => text.Replace("''", "'").Replace("]]", "]");
