@@ -73,6 +73,7 @@ namespace Setup
             FtpWebRequest request = (FtpWebRequest)WebRequest.Create(ftpUrl);
             request.Credentials = new NetworkCredential("<ftp-user>", "<ftp-password>");
             request.Method = WebRequestMethods.Ftp.GetFileSize;
+            request.EnableSsl = true;
 
             using (FtpWebResponse response = (FtpWebResponse)request.GetResponse())
             {
@@ -87,6 +88,7 @@ namespace Setup
             request.Method = WebRequestMethods.Ftp.ListDirectory;
             NetworkCredential credentials = new NetworkCredential("<ftp-user>", "<ftp-password>");
             request.Credentials = credentials;
+            request.EnableSsl = true;
             using (FtpWebResponse response = (FtpWebResponse)request.GetResponse())
             using (Stream stream = response.GetResponseStream())
             using (StreamReader reader = new StreamReader(stream))
@@ -103,7 +105,7 @@ namespace Setup
 
 
             request.Credentials = credentials;
-            request.EnableSsl = false;
+            request.EnableSsl = true;
             request.UsePassive = true;
             request.UseBinary = true;
             request.KeepAlive = false;

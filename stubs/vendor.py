@@ -1,13 +1,13 @@
 #!/usr/bin/env python3
 """Stand-in of the vendor's servers at pridatrosoft.example, for trying and testing Setup:
-FTP (port 21, login <ftp-user> / <ftp-password>) serving Pridatro.bak, and HTTPS (port 443) serving
+FTP over TLS (port 21, AUTH TLS required, login <ftp-user> / <ftp-password>) serving Pridatro.bak, and HTTPS (port 443) serving
 /wp-content/uploads/2026/06/debug.zip, both from ROOT. Makes the two files when they are missing:
 Pridatro.bak in the SQL Server stand-in's backup format (a zip of Pridatro.mdf and Pridatro_log.ldf),
-debug.zip holding Debug/PRIDATRO.exe. Runs with Debian's python3-pyftpdlib.
+debug.zip holding Debug/PRIDATRO.exe. Runs with Debian's python3-pyftpdlib and python3-openssl.
 Usage: vendor.py ROOT CERTFILE KEYFILE"""
 import functools, http.server, os, ssl, sys, threading, zipfile
 from pyftpdlib.authorizers import DummyAuthorizer
-from pyftpdlib.handlers import FTPHandler
+from pyftpdlib.handlers import TLS_FTPHandler
 from pyftpdlib.servers import FTPServer
 
 root, certfile, keyfile = sys.argv[1:4]
@@ -26,7 +26,7 @@ make(os.path.join(root, 'Pridatro.bak'), [('Pridatro.mdf', 4 << 20), ('Pridatro_
 make(os.path.join(root, 'wp-content/uploads/2026/06/debug.zip'), [('Debug/PRIDATRO.exe', 2 << 20)])
 
 
-class Handler(FTPHandler):
+class Handler(TLS_FTPHandler):
     """Answers SIZE in ASCII mode too, as Mono's FtpWebRequest asks for it there."""
 
     def ftp_SIZE(self, path):
@@ -40,6 +40,8 @@ class Handler(FTPHandler):
 authorizer = DummyAuthorizer()
 authorizer.add_user('<ftp-user>', '<ftp-password>', root)
 Handler.authorizer = authorizer
+Handler.certfile, Handler.keyfile = certfile, keyfile
+Handler.tls_control_required = Handler.tls_data_required = True
 threading.Thread(target=FTPServer(('', 21), Handler).serve_forever, daemon=True).start()
 
 https = http.server.ThreadingHTTPServer(('', 443), functools.partial(http.server.SimpleHTTPRequestHandler, directory=root))
