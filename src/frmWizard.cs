@@ -439,13 +439,15 @@ namespace Setup
                         {
                             Directory.CreateDirectory(txtTarget.Text);
                         }
-                        await DownloadFileWithProgress("https://pridatrosoft.example/wp-content/uploads/2026/06/debug.zip", txtTarget.Text + @"/Debug.zip", progress);
+                        await DownloadFileWithProgress("https://pridatrosoft.example/wp-content/uploads/2026/06/debug.zip", txtTarget.Text + @"/Debug.zip.part", progress);
+                        File.Move(txtTarget.Text + "/Debug.zip.part", txtTarget.Text + "/Debug.zip");
                     }
                     DevExpress.XtraEditors.XtraMessageBox.Show("دانلود با موفقیت انجام شد!");
                 }
                 catch (Exception ex)
                 {
                     DevExpress.XtraEditors.XtraMessageBox.Show("خطا در دانلود: " + ex.Message);
+                    throw;
                 }
                 lblCopyStatus.Text = "در حال استخراج...";
                 Application.DoEvents();

@@ -2,7 +2,11 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.XtraEditors;
@@ -108,6 +112,23 @@ namespace Setup.Tests
                 Assert.Equal(100, Get<ProgressBarControl>(wizard, "progressBarControl1").EditValue);
 
                 var status = Get<MemoEdit>(wizard, "lblCopyStatus");
+                Environment.SetEnvironmentVariable("https_proxy", BreakingProxy());
+                try
+                {
+                    var error = Answer("OK", () =>
+                    {
+                        Press(wizard, "btnNext");
+                        WaitFor(() => !status.Text.StartsWith("در حال"));
+                    });
+                    Assert.Equal("خطا در دانلود: " + status.Text, error);
+                    Assert.False(File.Exists(Path.Combine(target, "Debug.zip")));
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("https_proxy", null);
+                }
+
+                Press(wizard, "btnPrevious");
                 Assert.Equal("دانلود با موفقیت انجام شد!", Answer("OK", () =>
                 {
                     Press(wizard, "btnNext");
@@ -123,6 +144,30 @@ namespace Setup.Tests
                 Press(wizard, "btnNext");
                 Assert.True(wizard.IsDisposed);
             }
+        }
+
+        /// <summary>An HTTPS proxy whose one tunnel breaks after a megabyte from the server, as a failing network does; gives its address.</summary>
+        static string BreakingProxy()
+        {
+            var proxy = new TcpListener(IPAddress.Loopback, 0);
+            proxy.Start();
+            Task.Run(() =>
+            {
+                using (var client = proxy.AcceptTcpClient())
+                using (var server = new TcpClient("127.0.0.1", 443))
+                {
+                    var buffer = new byte[8192];
+                    client.GetStream().Read(buffer, 0, buffer.Length);
+                    var established = Encoding.ASCII.GetBytes("HTTP/1.1 200 Connection established\r\n\r\n");
+                    client.GetStream().Write(established, 0, established.Length);
+                    client.GetStream().CopyToAsync(server.GetStream());
+                    for (int read, total = 0; total < 1 << 20 && (read = server.GetStream().Read(buffer, 0, buffer.Length)) > 0; total += read)
+                        client.GetStream().Write(buffer, 0, read);
+                    client.Client.LingerState = new LingerOption(true, 0);
+                    proxy.Stop();
+                }
+            });
+            return "http://127.0.0.1:" + ((IPEndPoint)proxy.LocalEndpoint).Port;
         }
 
         [Fact]
