@@ -332,8 +332,9 @@ namespace Setup
                     Application.DoEvents();
                     var con = new ServerConnection(txtServerName.Text, txtUser.Text, txtPassword.Text);
                     var server = new Microsoft.SqlServer.Management.Smo.Server(con);
-                    DownloadFromFtp("Pridatro.bak", server.Settings.DefaultFile, progressBarControl1);
-                    var backupFilePath = server.Settings.DefaultFile + "/Pridatro.bak";
+                    var dataPath = server.Settings.DefaultFile.Length > 0 ? server.Settings.DefaultFile : server.Information.MasterDBPath;
+                    DownloadFromFtp("Pridatro.bak", dataPath, progressBarControl1);
+                    var backupFilePath = dataPath + "/Pridatro.bak";
 
                     lblRestoreState.Text = "در حال بازیابی بانک اطلاعاتی....";
                     Application.DoEvents();
@@ -366,13 +367,13 @@ namespace Setup
                         {
                             restore.RelocateFiles.Add(new RelocateFile(
                                 logicalName,
-                                server.Settings.DefaultFile + "\\" + databaseName + ".ldf"));
+                                dataPath + "\\" + databaseName + ".ldf"));
                         }
                         else if (fileType == "D")
                         {
                             restore.RelocateFiles.Add(new RelocateFile(
                                 logicalName,
-                                server.Settings.DefaultFile + "\\" + databaseName + ".mdf"));
+                                dataPath + "\\" + databaseName + ".mdf"));
                         }
                     }
                     restore.SqlRestore(server);

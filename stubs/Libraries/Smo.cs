@@ -58,11 +58,13 @@ namespace Microsoft.SqlServer.Management.Smo
         {
             ConnectionContext = connection;
             Settings = new Settings(this);
+            Information = new Information(this);
             Databases = new DatabaseCollection(this);
         }
 
         public ServerConnection ConnectionContext { get; }
         public Settings Settings { get; }
+        public Information Information { get; }
         public DatabaseCollection Databases { get; }
 
         public Dictionary<string, ServerRole> Roles => new[] { "sysadmin" }.ToDictionary(name => name, name => new ServerRole(this, name));
@@ -81,6 +83,22 @@ namespace Microsoft.SqlServer.Management.Smo
         internal Settings(Server server) => this.server = server;
 
         public string DefaultFile => Convert.ToString(server.ConnectionContext.ExecuteWithResults("SELECT SERVERPROPERTY('InstanceDefaultDataPath')").Rows[0][0]);
+    }
+
+    public class Information
+    {
+        readonly Server server;
+        internal Information(Server server) => this.server = server;
+
+        /// <summary>The folder of the master database's data file.</summary>
+        public string MasterDBPath
+        {
+            get
+            {
+                var file = (string)server.ConnectionContext.ExecuteWithResults("SELECT physical_name FROM sys.master_files WHERE database_id = 1 AND file_id = 1").Rows[0][0];
+                return file.Substring(0, file.LastIndexOfAny(new[] { '\\', '/' }));
+            }
+        }
     }
 
     public class DatabaseCollection

@@ -1,5 +1,6 @@
 // Stand-in of Microsoft SQL Server and of its setup.exe, for trying and testing Setup where no SQL Server runs.
-// As a server (/INSTANCENAME= /SAPWD= /SQLCOLLATION= /TCPPORT=): speaks TDS 7.4 without encryption, checks SQL logins,
+// As a server (/INSTANCENAME= /SAPWD= /SQLCOLLATION= /TCPPORT=, and /NODEFAULTDATAPATH for a build before late 2015, whose
+// SERVERPROPERTY('InstanceDefaultDataPath') is NULL): speaks TDS 7.4 without encryption, checks SQL logins,
 // answers the SQL Browser (UDP 1434) for a named instance, and runs the T-SQL that Setup and the SMO stand-in send.
 // Its backup file is a zip of the database's files: an .mdf entry is a data file, an .ldf entry the log.
 // As setup.exe (/ConfigurationFile= /IACCEPTSQLSERVERLICENSETERMS): starts the named instance that the file describes.
@@ -25,7 +26,7 @@ namespace SqlServer
             var options = args.Select(arg => arg.Split(new[] { '=' }, 2)).ToDictionary(pair => pair[0].TrimStart('/').ToUpperInvariant(), pair => pair.Length > 1 ? pair[1].Trim('"') : "True");
             if (!options.TryGetValue("CONFIGURATIONFILE", out var file))
             {
-                new Server(options["INSTANCENAME"], options["SAPWD"], options["SQLCOLLATION"]).Run(int.Parse(options["TCPPORT"]));
+                new Server(options["INSTANCENAME"], options["SAPWD"], options["SQLCOLLATION"], !options.ContainsKey("NODEFAULTDATAPATH")).Run(int.Parse(options["TCPPORT"]));
                 return 0;
             }
             return Install(file, options);
@@ -187,18 +188,19 @@ namespace SqlServer
     class Server
     {
         const string Name = @"[\[]((?:[^\]]|\]\])+)\]", Literal = "N'((?:[^']|'')*)'";
-        readonly string instance, collation, dataPath;
+        readonly string instance, collation, dataPath, defaultDataPath;
         readonly Dictionary<string, string> logins = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         readonly Dictionary<string, string> databases = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         readonly List<Session> sessions = new List<Session>();
         int nextSpid = 51;
 
-        public Server(string instance, string saPassword, string collation)
+        public Server(string instance, string saPassword, string collation, bool hasDefaultDataPath)
         {
             this.instance = instance;
             this.collation = collation;
             dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "SqlServer", instance, "data");
             Directory.CreateDirectory(dataPath);
+            defaultDataPath = hasDefaultDataPath ? dataPath : null;
             logins["sa"] = saPassword;
             foreach (var name in new[] { "master", "tempdb", "model", "msdb" }) databases[name] = "MULTI_USER";
         }
@@ -348,8 +350,10 @@ namespace SqlServer
             if ((m = match(@"SELECT SERVERPROPERTY\('(\w+)'\)")).Success)
             {
                 var property = m.Groups[1].Value.ToLowerInvariant();
-                session.Table(new[] { "" }, new[] { new[] { property == "collation" ? collation : property == "instancedefaultdatapath" ? dataPath : property == "servername" ? ServerName : null } });
+                session.Table(new[] { "" }, new[] { new[] { property == "collation" ? collation : property == "instancedefaultdatapath" ? defaultDataPath : property == "servername" ? ServerName : null } });
             }
+            else if (match(@"SELECT physical_name FROM sys\.master_files WHERE database_id = 1 AND file_id = 1").Success)
+                session.Table(new[] { "physical_name" }, new[] { new[] { Path.Combine(dataPath, "master.mdf") } });
             else if (match(@"SELECT name FROM sys\.databases").Success)
                 session.Table(new[] { "name" }, databases.Keys.Select(name => new[] { name }).ToList());
             else if ((m = match(@"ALTER DATABASE NAME SET (SINGLE_USER|MULTI_USER)")).Success)

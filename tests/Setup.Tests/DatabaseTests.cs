@@ -1,7 +1,10 @@
 using System;
 using System.Data.SqlClient;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Xunit;
@@ -37,14 +40,15 @@ namespace Setup.Tests
             }
         }
 
-        /// <summary>Walks the wizard onto the restore page with "existing server" "."; gives the restore's status.</summary>
-        static string Restore()
+        /// <summary>Walks the wizard onto the restore page with "existing server" server; gives the restore's status.</summary>
+        static string Restore(string server = ".")
         {
             using (var wizard = Start())
             {
                 Press(wizard, "btnNext");
                 Press(wizard, "btnNext");
                 Choose(wizard, 1);
+                Get<TextEdit>(wizard, "txtServerName").Text = server;
                 Get<TextEdit>(wizard, "txtPassword").Text = SaPassword;
                 Press(wizard, "btnNext");
                 Press(wizard, "btnNext");
@@ -124,6 +128,26 @@ namespace Setup.Tests
                 Assert.StartsWith(LoginExists, Restore());
                 Assert.ThrowsAny<Exception>(() => new SqlCommand("SELECT name FROM sys.databases", session).ExecuteScalar());
             }
+
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            var port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            var home = NewFolder();
+            var start = new ProcessStartInfo("mono", Path.Combine(Root, "stubs/SqlServer/bin/Debug/net48/SqlServer.exe") + " /INSTANCENAME=MSSQLSERVER /SAPWD=" + SaPassword + " /SQLCOLLATION=Persian_100_CI_AS /NODEFAULTDATAPATH /TCPPORT=" + port) { UseShellExecute = false };
+            start.EnvironmentVariables["XDG_DATA_HOME"] = home;
+            using (var old = Process.Start(start))
+                try
+                {
+                    var server = "127.0.0.1," + port;
+                    WaitFor(() => CanOpen("Data Source=" + server + ";User ID=sa;Password=" + SaPassword + ";Pooling=false"));
+                    Assert.StartsWith(Restored, Restore(server));
+                    Assert.True(File.Exists(Path.Combine(home, "SqlServer/MSSQLSERVER/data/Pridatro.mdf")));
+                }
+                finally
+                {
+                    old.Kill();
+                }
         }
     }
 }
