@@ -15,7 +15,7 @@ namespace Setup
         static void Main()
         {
             Application.EnableVisualStyles();
-            DevExpress.UserSkins.McSkins.Register();
+            DevExpress.UserSkins.BonusSkins.Register();
             Application.Run(new frmWizard());
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in of DevExpress's skins, look-and-feel and utilities (commercial, not served): the members that Setup uses.
+// Stand-in of DevExpress's skins (with the bonus skins), look-and-feel and utilities (commercial, not served): the members that Setup uses.
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
@@ -13,6 +13,15 @@ namespace DevExpress.Skins
         public void RegisterSkin(string name) => skins.Add(name);
 
         public bool Contains(string name) => skins.Contains(name);
+    }
+}
+
+namespace DevExpress.UserSkins
+{
+    /// <summary>DevExpress's bonus skins; of them, Setup uses "McSkin".</summary>
+    public static class BonusSkins
+    {
+        public static void Register() => Skins.SkinManager.Default.RegisterSkin("McSkin");
     }
 }
 
