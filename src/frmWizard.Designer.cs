@@ -310,7 +310,7 @@ namespace Setup
             this.btnTestConnection.Size = new System.Drawing.Size(109, 37);
             this.btnTestConnection.TabIndex = 9;
             this.btnTestConnection.Text = "اتصال";
-            this.btnTestConnection.Click += new System.EventHandler(this.simpleButton1_Click);
+            this.btnTestConnection.Click += new System.EventHandler(this.btnTestConnection_Click);
             // 
             // txtPassword
             // 

@@ -68,7 +68,7 @@ namespace Setup
             }
 
         }
-        private long GetFileSizeAsync(string ftpUrl)
+        private long GetFileSize(string ftpUrl)
         {
             FtpWebRequest request = (FtpWebRequest)WebRequest.Create(ftpUrl);
             request.Credentials = new NetworkCredential("<ftp-user>", "<ftp-password>");
@@ -83,7 +83,7 @@ namespace Setup
         private void DownloadFromFtp(string FileName, string TargetPath, DevExpress.XtraEditors.ProgressBarBaseControl progress)
         {
             string ftpFile = "ftp://pridatrosoft.example/" + FileName;
-            long fileSize = GetFileSizeAsync(ftpFile);
+            long fileSize = GetFileSize(ftpFile);
             FtpWebRequest request = (FtpWebRequest)WebRequest.Create("ftp://pridatrosoft.example/");
             request.Method = WebRequestMethods.Ftp.ListDirectory;
             NetworkCredential credentials = new NetworkCredential("<ftp-user>", "<ftp-password>");
@@ -192,7 +192,7 @@ namespace Setup
             }
 
         }
-        private void simpleButton1_Click(object sender, EventArgs e)
+        private void btnTestConnection_Click(object sender, EventArgs e)
         {
             try
             {
