@@ -170,9 +170,9 @@ namespace Setup
         }
         private void frmWizard_Load(object sender, EventArgs e)
         {
-            string _pdir = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
-            txtTarget.Text = Path.Combine(_pdir, "PridatroSoft");
-            string pe = KnownFolders.Downloads.Path;
+            string programFilesPath = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
+            txtTarget.Text = Path.Combine(programFilesPath, "PridatroSoft");
+            string downloadsPath = KnownFolders.Downloads.Path;
         }
 
         private void txtSQLSetup_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
@@ -200,8 +200,8 @@ namespace Setup
                 {
                     throw new Exception("برخی از پارامترهای اتصال، تعیین نشده است!");
                 }
-                string sql = new SqlConnectionStringBuilder { DataSource = txtServerName.Text, InitialCatalog = "Master", UserID = txtUser.Text, Password = Convert.ToString(txtPassword.EditValue) }.ConnectionString;
-                using (SqlConnection con = new SqlConnection(sql))
+                string connectionString = new SqlConnectionStringBuilder { DataSource = txtServerName.Text, InitialCatalog = "Master", UserID = txtUser.Text, Password = Convert.ToString(txtPassword.EditValue) }.ConnectionString;
+                using (SqlConnection con = new SqlConnection(connectionString))
                 {
                     con.Open();
                     lblConnectionStatus.Text = "اتصال با موفقیت برقرار شد!";
@@ -237,9 +237,9 @@ namespace Setup
                         if ((bool)radioGroup1.EditValue == false)
                         {
                             dxValidationProvider1.Validate();
-                            string sql = new SqlConnectionStringBuilder { DataSource = txtServerName.Text, InitialCatalog = "Master", UserID = txtUser.Text, Password = Convert.ToString(txtPassword.EditValue) }.ConnectionString;
+                            string connectionString = new SqlConnectionStringBuilder { DataSource = txtServerName.Text, InitialCatalog = "Master", UserID = txtUser.Text, Password = Convert.ToString(txtPassword.EditValue) }.ConnectionString;
 
-                            using (SqlConnection con = new SqlConnection(sql))
+                            using (SqlConnection con = new SqlConnection(connectionString))
                             {
                                 con.Open();
                             }
@@ -289,11 +289,11 @@ namespace Setup
                             txtServerName.EditValue = ".\\" + line.Split('=')[1].Trim().Trim('\"');
                     }
                     txtUser.EditValue = "sa";
-                    var domainName = System.Environment.UserDomainName + "\\" + Environment.UserName;
+                    var userAccount = System.Environment.UserDomainName + "\\" + Environment.UserName;
                     var psi = new ProcessStartInfo
                     {
                         FileName = sqlSetupPath,
-                        Arguments = "/ConfigurationFile=\"" + tempIni + "\" /SQLSYSADMINACCOUNTS=\"" + domainName + "\" /IACCEPTSQLSERVERLICENSETERMS",
+                        Arguments = "/ConfigurationFile=\"" + tempIni + "\" /SQLSYSADMINACCOUNTS=\"" + userAccount + "\" /IACCEPTSQLSERVERLICENSETERMS",
                         UseShellExecute = true,
                         Verb = "runas"
                     };
