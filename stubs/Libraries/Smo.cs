@@ -80,9 +80,11 @@ namespace Microsoft.SqlServer.Management.Smo
     public class Settings
     {
         readonly Server server;
+        string defaultFile;
         internal Settings(Server server) => this.server = server;
 
-        public string DefaultFile => Convert.ToString(server.ConnectionContext.ExecuteWithResults("SELECT SERVERPROPERTY('InstanceDefaultDataPath')").Rows[0][0]);
+        /// <summary>Read from the server once, as SMO reads a property on first use.</summary>
+        public string DefaultFile => defaultFile ?? (defaultFile = Convert.ToString(server.ConnectionContext.ExecuteWithResults("SELECT SERVERPROPERTY('InstanceDefaultDataPath')").Rows[0][0]));
     }
 
     public class Information
